@@ -37,8 +37,12 @@ public class AIController : MonoBehaviour {
 		canMove = true;
 	}
 	
+	void FixedUpdate () {
+		Updata();
+	}
+	
 	/// <summary>
-	/// Not a Unity callback; it runs only when some other script calls it each step.
+	/// Runs each physics step, called by FixedUpdate.
 	/// </summary>
 	public void Updata () {
 		

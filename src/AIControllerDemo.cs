@@ -10,6 +10,7 @@ public class AIControllerDemo : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
+		Stat.MyT = gameObject.GetComponent<Transform>();
 		Stat.Starta();
 		Motor.Body = gameObject.GetComponent<Rigidbody>();
 		Motor.MyT = gameObject.GetComponent<Transform>();

@@ -119,6 +119,7 @@ public class AIMotor {
 	}
 	
 	public void Frena(int T) {
+		frena = true;
 		RuotaDietro.motorTorque = 0;
 		RuotaAvanti.brakeTorque = T;
 		RuotaDietro.brakeTorque = T;

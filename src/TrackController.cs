@@ -16,7 +16,7 @@ public class TrackController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// CC must be 0 to 7 or Pista[CC] throws; locked is only ever cleared here, never set.
+	/// CC must be 0 to 7 or Pista[CC] throws; locked is set for a locked track, cleared for an unlocked one.
 	/// </summary>
 	public void TrackCheck(int CC) {
 		
@@ -28,6 +28,8 @@ public class TrackController : MonoBehaviour {
 		
 		if(Pista[CC] == 1) {
 			locked = false;
+		} else {
+			locked = true;
 		}
 		
 	}
