@@ -37,16 +37,14 @@ public static class Scenes {
 		GameObject game = new GameObject("GameController");
 		game.AddComponent<GameController>();
 		game.AddComponent<SaveManager>();
-		GameObject go = Inactive("StartRaceManager", Vector3.zero);
-		m.Manager = go.AddComponent<StartRaceManager>();
+		m.Manager = new GameObject("StartRaceManager").AddComponent<StartRaceManager>();
 		m.Manager.Livello = livello;
 		m.Manager.PistaName = "Pista0" + livello;
 		m.Manager.Titolo = new GameObject("Titolo").AddComponent<UILabel>();
 		m.Manager.Tempo = new GameObject("Tempo").AddComponent<UILabel>();
 		m.Manager.Nome = new GameObject("Nome").AddComponent<UILabel>();
-		go.SetActive(true);
 		m.Tracks = new GameObject("TrackController").AddComponent<TrackController>();
-		go = Inactive("Ads", Vector3.zero);
+		GameObject go = Inactive("Ads", Vector3.zero);
 		m.Ads = go.AddComponent<PELVEDORUnityAds>();
 		m.Ads.TastoOfferta = new GameObject("TastoOfferta");
 		go.SetActive(true);

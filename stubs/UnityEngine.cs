@@ -39,7 +39,6 @@ namespace UnityEngine {
 	/// <summary>Holds a rotation as the Euler angles it was made from.</summary>
 	public struct Quaternion {
 		public Vector3 eulerAngles;
-		public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
 	}
 
 	public struct Color {
@@ -186,7 +185,6 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -201,7 +199,7 @@ namespace UnityEngine {
 				if (q < 0 || b * b < q) continue;
 				float t = -b - MathF.Sqrt(b * b - q);
 				if (t >= 0 && t <= maxDistance && (hitInfo.collider == null || t < hitInfo.distance))
-					hitInfo = new RaycastHit { collider = c, point = origin + direction * t, distance = t };
+					hitInfo = new RaycastHit { collider = c, distance = t };
 			}
 			return hitInfo.collider != null;
 		}
@@ -229,7 +227,6 @@ namespace UnityEngine {
 		/// <summary>No blending: the named clip plays at once, the others stop.</summary>
 		public void CrossFade(string animation, float fadeLength = 0.3f) { foreach (AnimationState s in states) s.enabled = s.name == animation; }
 		public void Stop() { CrossFade(null); }
-		public bool IsPlaying(string name) => this[name]?.enabled == true;
 		public IEnumerator GetEnumerator() => states.GetEnumerator();
 	}
 

@@ -24,7 +24,7 @@ public class RaceTests {
 		Assert.True(ai.Stat.Data.curWaypoint > 4);
 		Assert.InRange(ai.Motor.Speed, ai.Motor.MaxSpeed - 3, ai.Motor.MaxSpeed + 3);
 		Assert.Contains(Scenes.Clip(ai.Anim.MyA), new[] { "accelera", "piegasx", "piegadx" });
-		Assert.Equal(0.1f + ai.Motor.Speed / 36, ai.Sound.MotorGo.pitch, 1);
+		Assert.Equal(0.1f + ai.Motor.Speed / 36, ai.Sound.MotorGo.pitch, 0.1f);
 	}
 
 	[Fact]
