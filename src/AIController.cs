@@ -72,7 +72,7 @@ public class AIController : MonoBehaviour {
 	 void CheckAnim() {
 		// The lean follows yaw rate: 0.5 rad/s of turn gives a target tilt of -10 degrees.
 		float curAngle = Mathf.LerpAngle (MyG.localEulerAngles.z, Motor.Body.angularVelocity.y * -20, Time.deltaTime * 3);
-			if(curAngle < 45 || curAngle > -45) MyG.localEulerAngles = new Vector3(0,0,curAngle);
+			if(Mathf.Abs(Mathf.DeltaAngle(0, curAngle)) < 45) MyG.localEulerAngles = new Vector3(0,0,curAngle);
 			
 			if(Motor.Speed > 5 ){
 				if(Motor.destra == true) {

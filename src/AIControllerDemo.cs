@@ -32,7 +32,7 @@ public class AIControllerDemo : MonoBehaviour {
 	void CheckAnim() {
 		// Same lean as the race AI but stronger: 0.5 rad/s gives -12.5 degrees.
 		float curAngle = Mathf.LerpAngle (MyG.localEulerAngles.z, Motor.Body.angularVelocity.y * -25, Time.deltaTime * 3);
-			if(curAngle < 45 || curAngle > -45) MyG.localEulerAngles = new Vector3(0,0,curAngle);
+			if(Mathf.Abs(Mathf.DeltaAngle(0, curAngle)) < 45) MyG.localEulerAngles = new Vector3(0,0,curAngle);
 }
 
 }

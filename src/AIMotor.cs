@@ -130,7 +130,7 @@ public class AIMotor {
 		// -rotAngle to rotAngle.
 		Delta = MyT.InverseTransformPoint(I.position);
     	Delta.Normalize();
-		angle = Mathf.Atan2(Delta.x, Delta.y) * Mathf.Rad2Deg;
+		angle = Mathf.Atan2(Delta.x, Delta.z) * Mathf.Rad2Deg;
 		
 		RuotaAvanti.steerAngle = rotAngle * Delta.x;
 	}
@@ -225,12 +225,13 @@ public class AIMotor {
 	}
 	
 	/// <summary>
-	/// Occluso is only ever set to true in this class, so after the first hit it stays on unless
-	/// another script clears it.
+	/// Occluso says whether the latest ray hit is an obstacle on layers 14 to 16.
 	/// </summary>
 	void CheckOcclusion (RaycastHit H) {
 		if(H.collider.gameObject.layer == 14 || H.collider.gameObject.layer == 15|| H.collider.gameObject.layer == 16) {
 			Occluso = true;
+		} else {
+			Occluso = false;
 		}
 	}
 	

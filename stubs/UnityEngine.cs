@@ -54,13 +54,15 @@ namespace UnityEngine {
 		public const float Rad2Deg = 180f / MathF.PI;
 		public const float Deg2Rad = MathF.PI / 180f;
 		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
+		public static float Abs(float f) => MathF.Abs(f);
 		public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
-		/// <summary>Like Lerp, but the shortest way round 360 degrees.</summary>
-		public static float LerpAngle(float a, float b, float t) {
-			float delta = Repeat(b - a, 360);
-			if (delta > 180) delta -= 360;
-			return a + delta * Math.Clamp(t, 0f, 1f);
+		/// <summary>The shortest turn from current to target, -180 to 180 degrees.</summary>
+		public static float DeltaAngle(float current, float target) {
+			float delta = Repeat(target - current, 360);
+			return delta > 180 ? delta - 360 : delta;
 		}
+		/// <summary>Like Lerp, but the shortest way round 360 degrees.</summary>
+		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Math.Clamp(t, 0f, 1f);
 	}
 
 	public static class Time {

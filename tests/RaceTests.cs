@@ -54,8 +54,8 @@ public class RaceTests {
 		Scenes.Race r = Scenes.BuildRace();
 		AIController ai = r.Riders[0];
 		EngineLoop.Run(8);
-		Scenes.Sphere("Muro", 14, Ahead(ai.transform, 0, new Vector3(2.5f, 0, 0)), 1, false);
-		Scenes.Sphere("Muro", 16, Ahead(ai.transform, 6, Vector3.zero), 1.5f, false);
+		SphereCollider side = Scenes.Sphere("Muro", 14, Ahead(ai.transform, 0, new Vector3(2.5f, 0, 0)), 1, false);
+		SphereCollider ahead = Scenes.Sphere("Muro", 16, Ahead(ai.transform, 6, Vector3.zero), 1.5f, false);
 		float speed = ai.Motor.Speed;
 		EngineLoop.Step();
 		Assert.Equal(-0.25f * ai.Motor.rotAngle, ai.Motor.RuotaAvanti.steerAngle);
@@ -63,6 +63,10 @@ public class RaceTests {
 		EngineLoop.Run(0.1f);
 		Assert.Equal("frena", Scenes.Clip(ai.Anim.MyA));
 		Assert.True(ai.Motor.Speed < speed - 3);
+		side.transform.position = ahead.transform.position = Vector3.up * 1000;
+		Scenes.Sphere("Cartello", 0, Ahead(ai.transform, 4, Vector3.zero), 1, false);
+		EngineLoop.Step();
+		Assert.False(ai.Motor.frena);
 	}
 
 	[Fact]
