@@ -77,7 +77,6 @@ public class PELVEDORUnityAds : MonoBehaviour {
 			
 			// Only a fully watched video pays; skipped or failed results give nothing.
 			if(result.ToString() == "Finished" ){
-				int temp = GameController.Instance.Monete;
 				// The int overload excludes the upper bound, so the reward is 20 to 199 coins.
 				int coin = UnityEngine.Random.Range(20,200);
 				GameController.Instance.Monete += coin;
