@@ -47,14 +47,14 @@ public class AIMotor {
 		int bonus = Random.Range(-10,7);
 		// Computer riders scale with the player's own upgrade levels, so opponents stay as strong
 		// as the player.
-		int UpgAccaelerazione = PlayerPrefs.GetInt("UpgLV1");
+		int UpgVelocita = PlayerPrefs.GetInt("UpgLV1");
 		int UpgRipresa = PlayerPrefs.GetInt("UpgLV0");
 		
 		// A low centre of mass keeps the bike from tipping over.
 		Body.centerOfMass = CenterMass;
 		
 		// Example: base 100, upgrade level 2 and bonus -3 give a top speed of 117 km/h.
-		BaseSpeed = GameController.Instance.BaseSpeed + (10 * UpgAccaelerazione) + bonus;
+		BaseSpeed = GameController.Instance.BaseSpeed + (10 * UpgVelocita) + bonus;
 		
 		Body.mass = 100;
 		
