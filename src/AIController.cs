@@ -5,7 +5,7 @@ using UnityEngine;
 /// start delay.
 /// </summary>
 public class AIController : MonoBehaviour {
-	private int StarTime = 6;
+	private int StartTime = 6;
 	public bool canMove;
 	public bool caduta;
 	public Transform MyG;
@@ -29,8 +29,8 @@ public class AIController : MonoBehaviour {
 	void Start () {
 		Motor.Starta();
 		Stat.Starta();
-		// Riders stay still for StarTime seconds, 6 by default, to wait out the countdown.
-		Invoke("Starta",StarTime);
+		// Riders stay still for StartTime seconds, 6 by default, to wait out the countdown.
+		Invoke("Starta",StartTime);
 	}
 	
 	void Starta() {
